@@ -11,7 +11,7 @@ using UnityEngine.UI;
 
 public static partial class Game
 {
-	public const float FrameTime = 0.05f;
+	public const float FrameTime = 1f / 60;
 
 	// What each button's onClick calls, and the UI last seen shown or hidden
 	static readonly Dictionary<GameObject, Action> buttons = new Dictionary<GameObject, Action>();

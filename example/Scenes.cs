@@ -142,7 +142,7 @@ public static partial class Game
 		Wire(player.AddComponent<MainCharHealth>());
 		var exhaust = player.AddComponent<ExhaustController>();
 		foreach (var field in typeof(ExhaustController).GetFields())
-			field.SetValue(exhaust, Make(field.Name, player.transform));
+			if (field.FieldType == typeof(GameObject)) field.SetValue(exhaust, Make(field.Name, player.transform));
 		GameObject turret = Make("Turret", player.transform);
 		turret.AddComponent<TurretAim>().speed = 10;
 		Gun(turret.transform);
@@ -201,6 +201,7 @@ public static partial class Game
 	static GameObject Solid(string name, float radius, bool spins)
 	{
 		GameObject solid = Engine.Prefab(Make(name));
+		solid.tag = name;
 		solid.AddComponent<Collider>().radius = radius;
 		if (spins) {
 			solid.AddComponent<Animation>().clip = "Spin";
@@ -222,7 +223,7 @@ public static partial class Game
 		enemyBullet.gameObject.AddComponent<CollidingScript>().explosionEffect = explosion;
 		enemyBullet.gameObject.AddComponent<BulletScript>();
 
-		GameObject ship = Engine.Prefab(Make(tag));
+		GameObject ship = Make(tag);
 		ship.tag = tag;
 		ship.AddComponent<CharacterController>();
 		GameObject model = Make("Model", ship.transform);
@@ -257,7 +258,7 @@ public static partial class Game
 			elite.FireLocationRight = fire[3];
 		}
 		Health(ship, maxHealth);
-		return ship;
+		return Engine.Prefab(ship);
 	}
 
 	static void Spawner()
@@ -267,7 +268,6 @@ public static partial class Game
 		spawns.EliteEnemy = Ship("EliteEnemy", 4, 3, 60);
 		spawns.Interceptor = Ship("Interceptor", 2, 6, 20);
 		spawns.EnemyDrone = Solid("EnemyDrone", 0.5f, false);
-		spawns.EnemyDrone.tag = "EnemyDrone";
 		spawns.EnemyDrone.AddComponent<EnemyTurret>();
 		Health(spawns.EnemyDrone, 20);
 		spawns.HealthPack = Solid("HealthPack", 1, true);
