@@ -287,7 +287,7 @@ public static partial class Game
 		spawns.numBuilding1 = 2;
 		spawns.numBuildingConnectedStraight = 1;
 		spawns.numBuildingConnectedAngled = 1;
-		spawns.spawnRange = 50;
-		spawns.spawnOffset = 15;
+		spawns.spawnRange = 100;
+		spawns.spawnOffset = 20;
 	}
 }

@@ -50,6 +50,8 @@ public class JobTests : GameTest
 		Assert.True(Find("AfterburntLower").active);
 		Then("D x10");
 		Assert.True(Find("ExhaustLeft").active && !Find("ExhaustLower").active);
+		Then("S A");
+		Assert.True(Find("ExhaustUpper").active && Find("ExhaustRight").active && !Find("AfterburnUpper").active);
 		Vector3 player = Position("Main Character");
 		Assert.True(player.x > 0 && player.y == 0);
 		Assert.Equal(player.x, Position("Main Camera").x, 0);
@@ -92,6 +94,10 @@ public class JobTests : GameTest
 
 		Object.Instantiate(Get<RandomSpawns>("Spawner").Asteroid, Position("Main Character") + new Vector3(0, 0, 5), Quaternion.Euler(0, 0, 0));
 		Assert.Contains("Collision Detected on Player with object Asteroid(Clone)", Then("W x30"));
+		Play("LAV Test");
+		Object.Instantiate(Get<ShootingScriptLAV>("Gun").bullet, new Vector3(0, 0, 2.5f), Quaternion.Euler(0, 0, 0));
+		Assert.DoesNotContain("Collision Detected", Then("W x60"));
+		Assert.InRange(Position("Main Character").z, 1, 1.4f);
 	}
 
 	[Fact]
