@@ -132,7 +132,7 @@ public static partial class Game
 	{
 		var gun = Make("Gun", parent, 0, 1.5f).AddComponent<ShootingScript>();
 		gun.bullet = friendBullet;
-		gun.bulletSpeed = 40;
+		gun.bulletSpeed = 20;
 	}
 
 	static void Bulwark()
@@ -149,7 +149,7 @@ public static partial class Game
 		GameObject shield = Make("Shield", player.transform);
 		var wall = shield.AddComponent<Collider>();
 		wall.radius = 1;
-		wall.center = new Vector3(0, 0, 2.5f);
+		wall.center = new Vector3(0, 0, 2);
 		shield.AddComponent<Renderer>();
 		shield.AddComponent<ShieldController>().ShieldTextBox = shieldText;
 		shield.AddComponent<ShieldAim>();
@@ -175,7 +175,7 @@ public static partial class Game
 		turret.AddComponent<TurretAim>().speed = 10;
 		var gun = Make("Gun", turret.transform, 0, 1.5f).AddComponent<ShootingScriptLAV>();
 		gun.bullet = friendBullet;
-		gun.bulletSpeed = 40;
+		gun.bulletSpeed = 20;
 		Wire(player.AddComponent<MainCharHealth>());
 	}
 

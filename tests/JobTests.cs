@@ -135,7 +135,7 @@ public class JobTests : GameTest
 		enemy.GetComponent<EnemyController>().enabled = false;
 		Assert.Contains("Sound: FriendFire", Then("Fire1"));
 		Vector3 flying = Get<Rigidbody>("Friendly Bullet(Clone)").velocity;
-		Assert.InRange(flying.x, -40, -39);
+		Assert.InRange(flying.x, -20, -19);
 		string seen = Then("x30");
 		Assert.Contains("Damage 10 was applied to Enemy(Clone)", seen);
 		Assert.Null(GameObject.Find("Friendly Bullet(Clone)"));

@@ -20,7 +20,7 @@ public class RuleTests : GameTest
 	public void FriendlyBulletSparesTheFirstTenthOfASecondThePlayerAndFriendlyBullets()
 	{
 		Play("Bulwark Test", "mouse 400 550", "x60");
-		Place("Enemy(Clone)", 0, 3.5f).GetComponent<EnemyController>().enabled = false;
+		Place("Enemy(Clone)", 0, 2.5f).GetComponent<EnemyController>().enabled = false;
 		Then("Fire1");
 		GameObject bullet = Find("Friendly Bullet(Clone)");
 		Assert.False(bullet.GetComponent<Collider>().enabled);
