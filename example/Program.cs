@@ -45,7 +45,7 @@ public static partial class Game
 		Input.mousePosition = new Vector3(400, 300, 0);
 		Engine.Start(scene);
 		Look();
-		Frame(); // the first frame shows before the player can act
+		Frame();
 	}
 
 	public static void Command(string line)
@@ -79,7 +79,9 @@ public static partial class Game
 	static void Frame(Action events = null)
 	{
 		Engine.Frame(FrameTime, events);
+		bool loaded = screen.ContainsValue(null);
 		Look();
+		if (loaded) Frame(); // a new scene's first frame shows before the player can act
 	}
 
 	// Prints the UI that came on or went off the screen
