@@ -45,13 +45,13 @@ public static partial class Game
 		Input.mousePosition = new Vector3(400, 300, 0);
 		Engine.Start(scene);
 		Look();
-		Frame();
+		Frame(); // the first frame shows before the player can act
 	}
 
 	public static void Command(string line)
 	{
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		string rest = words.Length > 1 ? line.Substring(line.IndexOf(words[1])).Trim() : "";
+		string rest = words.Length > 1 ? line.Trim().Substring(words[0].Length).Trim() : "";
 		if (words.Length == 3 && words[0] == "mouse" && float.TryParse(words[1], out float x) && float.TryParse(words[2], out float y)) {
 			Input.mousePosition = new Vector3(x, y, 0);
 		} else if (words.Length > 1 && words[0] == "click") {
