@@ -164,6 +164,7 @@ public class JobTests : GameTest
 		GameObject enemy = Place("Enemy(Clone)", 0, 8);
 		string seen = Then("x30");
 		Assert.InRange(enemy.transform.rotation.eulerAngles.y, 170, 190);
+		Assert.InRange(enemy.transform.position.z, 7, 7.5f);
 		Assert.True(enemy.GetComponent<EnemyController>().AngryParticle.active);
 		Assert.Contains("Sound: EnemyFire\nSound: EnemyFire\n", seen);
 		Assert.Equal("Fire", Get<Animation>("Model").playing);
@@ -176,12 +177,15 @@ public class JobTests : GameTest
 		Assert.True(particle.active);
 		Then("x70");
 		Assert.False(particle.active);
+		Assert.Contains("The Enemy Has Attacked, should see particles", Then("x30"));
+		Assert.True(particle.active);
 
 		Play("Bulwark Test");
 		Find("Shield").SetActive(false);
 		Place("EliteEnemy(Clone)", 8, 0);
 		Place("EnemyDrone(Clone)", -8, 0);
 		Assert.Contains("Sound: EnemyFire\nSound: EnemyFire\nSound: EnemyFire\nSound: EnemyFire\n", Then("x30"));
+		Assert.InRange(Position("EliteEnemy(Clone)").x, 6.5f, 7);
 		Assert.Equal(90, Find("EnemyDrone(Clone)").transform.rotation.eulerAngles.y, 0);
 	}
 

@@ -184,7 +184,6 @@ namespace UnityEngine
 
 		public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-		public void Translate(Vector3 translation) => position = position + rotation * translation;
 		public void LookAt(Transform target) => rotation = Quaternion.LookRotation(target.position - position);
 		public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
 	}

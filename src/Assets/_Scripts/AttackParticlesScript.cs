@@ -10,6 +10,7 @@ public class AttackParticlesScript : MonoBehaviour {
 	void Update () {
 		if (counter >= lifespan) {
 			gameObject.SetActive(false);
+			counter = 0;
 		}
 		counter += Time.deltaTime;
 	}

@@ -86,7 +86,6 @@ public class EliteEnemyController : MonoBehaviour {
 		}
 
 		controller.Move (moveDirection * Time.deltaTime);
-		transform.Translate(moveDirection * Time.deltaTime);
 		
 		if(Time.time > attackTime)
 		{

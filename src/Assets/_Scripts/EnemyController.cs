@@ -84,7 +84,6 @@ public class EnemyController : MonoBehaviour {
 		}
 
 		controller.Move (moveDirection * Time.deltaTime);
-		transform.Translate(moveDirection * Time.deltaTime);
 		
 		if(Time.time > attackTime)
 		{
