@@ -34,7 +34,7 @@ public class CharHealth : MonoBehaviour {
 	void Death() {
 		WorldController.SendMessage ("playExplosionSound", SendMessageOptions.DontRequireReceiver);
 		Destroy (gameObject);
-		GameObject deathInstance = (GameObject) Instantiate (deathExplosion, transform.position, transform.rotation);
+		Instantiate (deathExplosion, transform.position, transform.rotation);
 		MainCharacter.SendMessage("IncrementScore", scoreWorth, SendMessageOptions.DontRequireReceiver);
 	}
 }

@@ -12,7 +12,7 @@ public class CollidingScript : MonoBehaviour {
 		                            damage,
 		                            SendMessageOptions.DontRequireReceiver);
 
-		GameObject boom = (GameObject) Instantiate (explosionEffect, transform.position, transform.rotation);
+		Instantiate (explosionEffect, transform.position, transform.rotation);
 		Destroy (this.gameObject);
 	}
 }

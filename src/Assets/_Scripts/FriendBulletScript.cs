@@ -34,7 +34,7 @@ public class FriendBulletScript : MonoBehaviour {
 			                            damage,
 			                            SendMessageOptions.DontRequireReceiver);
 			
-			GameObject boom = (GameObject) Instantiate (explosionEffect, transform.position, transform.rotation);
+			Instantiate (explosionEffect, transform.position, transform.rotation);
 			Destroy (this.gameObject);
 		}
 	}

@@ -181,14 +181,14 @@ public class RandomSpawns : MonoBehaviour
 	//Spawns the object at location
 	public void SpawnObject(GameObject spawnObject, Vector3 spawnLocation)
 	{
-		GameObject spawned = Instantiate (spawnObject, spawnLocation, this.transform.rotation) as GameObject;
+		Instantiate (spawnObject, spawnLocation, this.transform.rotation);
 	}
 
 	//Spawns the Object at location with a rotation
 	public void SpawnObjectAngled(GameObject spawnObject, Vector3 spawnLocation, int x, int y, int z)
 	{
 		Vector3 rotation = new Vector3 (x, y, z);
-		GameObject spawned = Instantiate (spawnObject, spawnLocation, Quaternion.Euler (rotation)) as GameObject;
+		Instantiate (spawnObject, spawnLocation, Quaternion.Euler (rotation));
 	}
 
 	//Creates a random x, z coordinate location and checks to make sure it isn't around the player by a certain offset
